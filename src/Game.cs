@@ -577,7 +577,6 @@ public class Game : MonoBehaviour
                         else
                         {
                             playerTurn = Game.PlayerTurn.Player1;
-                            cpuScr.PlayCPUMove();
                         }
                         break;
                     case 4:
@@ -589,7 +588,6 @@ public class Game : MonoBehaviour
                         else
                         {
                             playerTurn = Game.PlayerTurn.Player1;
-                            cpuScr.PlayCPUMove();
                         }
                         break;
                 }
@@ -601,7 +599,6 @@ public class Game : MonoBehaviour
                         if (setScr.direction == "cw")
                         {
                             playerTurn = Game.PlayerTurn.Player1;
-                            cpuScr.PlayCPUMove();
                         }
                         else
                         {
@@ -613,7 +610,6 @@ public class Game : MonoBehaviour
                         if (setScr.direction == "cw")
                         {
                             playerTurn = Game.PlayerTurn.Player1;
-                            cpuScr.PlayCPUMove();
                         }
                         else
                         {
